@@ -1,0 +1,6 @@
+using melveLia.pApplication;
+using melveLia.pProject;
+
+namespace melveLia
+{
+}
