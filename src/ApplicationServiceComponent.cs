@@ -91,6 +91,11 @@ namespace melveLia.pApplication
                 if (mApplication != value)
 			    {
 			    	mApplication = value;
+
+                    if ((Initialized == true) && (Disposing == false) && (DesignMode == false))
+                    {
+                        OnApplicationChanged(EventArgs.Empty);
+                    }
 			    }
             }
         }
