@@ -13,11 +13,11 @@ namespace melveLia.Tests
         // What a host hands in: an interface object that records its Dispose.
         private class Recorder : IDisposable
         {
-            public int DisposeCount;
+            public int mDisposeCount;
 
             public void Dispose()
             {
-                DisposeCount++;
+                mDisposeCount++;
             }
         }
 
@@ -79,7 +79,7 @@ namespace melveLia.Tests
 
             Assert.Same(own, service.Application);
             Assert.Same(own.mObject, service.GetApplicationObject(typeof(string)));
-            Assert.Equal(1, recorder.DisposeCount);
+            Assert.Equal(1, recorder.mDisposeCount);
             Assert.Equal(1, changed);
 
             service.ExchangeApplication(own);
@@ -112,7 +112,7 @@ namespace melveLia.Tests
             Assert.Equal(1, changed);
 
             manager.OpenProject(first);
-            Assert.Equal(0, firstRecorder.DisposeCount);
+            Assert.Equal(0, firstRecorder.mDisposeCount);
             Assert.Equal(1, changed);
 
             var second = new DefaultProject();
@@ -120,13 +120,13 @@ namespace melveLia.Tests
             second.AddInterface(typeof(IDisposable), secondRecorder);
             manager.OpenProject(second);
 
-            Assert.Equal(1, firstRecorder.DisposeCount);
+            Assert.Equal(1, firstRecorder.mDisposeCount);
             Assert.Same(secondRecorder, manager.GetProjectObject(typeof(IDisposable)));
             Assert.Equal(2, changed);
 
             manager.CloseProject();
 
-            Assert.Equal(1, secondRecorder.DisposeCount);
+            Assert.Equal(1, secondRecorder.mDisposeCount);
             Assert.Null(manager.CurrentProject);
             Assert.Equal(3, changed);
             Assert.Throws<NullReferenceException>(() => manager.GetProjectObject(typeof(IDisposable)));
@@ -157,8 +157,8 @@ namespace melveLia.Tests
 
             container.Dispose();
 
-            Assert.Equal(1, applicationRecorder.DisposeCount);
-            Assert.Equal(1, projectRecorder.DisposeCount);
+            Assert.Equal(1, applicationRecorder.mDisposeCount);
+            Assert.Equal(1, projectRecorder.mDisposeCount);
             Assert.Null(manager.CurrentProject);
             Assert.Equal(0, changed);
         }
