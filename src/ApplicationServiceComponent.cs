@@ -121,6 +121,7 @@ namespace melveLia.pApplication
                     Application.Dispose();
                 }
 				
+                mDefaultApplication = app as DefaultApplication;
                 Application = app;
 			}
         }

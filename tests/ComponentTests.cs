@@ -89,6 +89,12 @@ namespace melveLia.Tests
             service.Dispose();
             Assert.True(own.mDisposed);
             Assert.Equal(1, changed);
+
+            var exchanged = new ApplicationServiceComponent();
+            var next = new DefaultApplication();
+            exchanged.ExchangeApplication(next);
+            exchanged.RegisterInterface(typeof(string), "registered");
+            Assert.Equal("registered", exchanged.GetApplicationObject(typeof(string)));
         }
 
         #endregion
