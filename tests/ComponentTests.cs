@@ -91,8 +91,7 @@ namespace melveLia.Tests
             Assert.Equal(1, changed);
 
             var exchanged = new ApplicationServiceComponent();
-            var next = new DefaultApplication();
-            exchanged.ExchangeApplication(next);
+            exchanged.ExchangeApplication(new DefaultApplication());
             exchanged.RegisterInterface(typeof(string), "registered");
             Assert.Equal("registered", exchanged.GetApplicationObject(typeof(string)));
         }
